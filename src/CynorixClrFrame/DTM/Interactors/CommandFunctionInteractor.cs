@@ -1,0 +1,67 @@
+using System;
+using Cynorix;
+using Cynorix.Datatypes;
+using Cynorix.Dtm;
+using Cynorix.Dtm.Functions;
+using System.Runtime.CompilerServices;
+using System.Diagnostics.CodeAnalysis;
+using Cynorix.InteractionManagement.Interactors.MethodInteractors;
+
+namespace Cynorix.InteractionManagement.Interactors
+{	
+	internal class CommandFunctionInteractor: Interactor<Cynorix.Dtm.Functions.ICommandFunction>, Cynorix.Dtm.Functions.ICommandFunction
+	{	
+	#region Methods
+            
+		public IAsyncResult BeginExecute
+		(
+			int functionId,
+			CynorixList<FunctionArgument> parameters,
+			ProgressCallback progress,
+			AsyncCallback callback,
+			object asyncState
+			)
+		{
+            IAsyncCallInteractor iad = this.InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+
+            iad.BeginXyzPa<Int32, CynorixList<FunctionArgument>>
+                (WrappedObject.BeginExecute, 
+                functionId,
+                parameters,
+                progress,
+                callback,
+                asyncState);
+
+            return iad;	
+		}
+
+		public void CancelExecute(IAsyncResult asyncResult)
+		{
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelExecute);
+		}
+		
+		public FunctionResult EndExecute(IAsyncResult asyncResult)
+		{
+            IAsyncCallInteractor iad = CheckAsyncResult(asyncResult); 
+                 
+            FunctionResult returnValue = iad.EndXyz<FunctionResult>(WrappedObject.EndExecute);
+
+            iad.Dispose();
+
+            return returnValue;
+		}
+
+	#endregion
+    #region Inherited from InteractorBase
+        	
+		protected override void AddEventHandlers()
+		{
+		}
+		
+		protected override void RemoveEventHandlers()
+		{		
+		}
+		
+		#endregion Inherited from InteractorBase	
+	}
+}

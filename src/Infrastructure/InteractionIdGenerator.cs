@@ -1,0 +1,13 @@
+namespace Cynorix.InteractionManagement
+{
+    /// <summary>
+    /// This class is used to generate unique interaction-IDs.
+    /// </summary>
+    internal class InteractionIdGenerator : IInteractionIdGenerator
+    {
+        private uint _interactionIdGenerator;
+
+        /// <inheritdoc />
+        public uint GenerateInteractionId => _interactionIdGenerator++;
+    }
+}

@@ -1,0 +1,8 @@
+using Cynorix.ClrExtension;
+
+namespace Cynorix.InteractionManagement.Interactors
+{
+	internal class DtmUiFunctionDualModeInteractor : DtmUiFunctionNonModalInteractor, IDtmUiFunctionDualMode
+	{
+	}
+}
