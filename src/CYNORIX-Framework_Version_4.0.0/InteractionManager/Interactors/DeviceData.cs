@@ -1,6 +1,5 @@
 using System;
 using Cynorix.InteractionManagement.Interactors.MethodInteractors;
-using Cynorix.InteractionManagement.Interactors.PropertyInteractors;
 
 namespace Cynorix.InteractionManagement.Interactors
 {

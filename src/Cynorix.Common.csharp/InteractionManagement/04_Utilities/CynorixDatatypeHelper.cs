@@ -7,7 +7,6 @@ using System.Runtime.Serialization;
 
 using Cynorix.Datatypes;
 using Cynorix.Dtm.Functions;
-using Cynorix.InteractionManagement.Properties;
 
 namespace Cynorix.InteractionManagement.Utilities
 {

@@ -10,7 +10,6 @@ using Cynorix.InteractionManagement.Logging.LogEntries;
 using Cynorix.InteractionManagement.Logging.LogQueue;
 using Cynorix.InteractionManagement.Logging.Loggers;
 using Cynorix.InteractionManagement.Logging.Sinks;
-using Cynorix.InteractionManagement.Properties;
 
 namespace Cynorix.InteractionManagement.Logging
 {

@@ -1,5 +1,4 @@
 using Cynorix.InteractionManagement.Interactors.MethodInteractors;
-using Cynorix.InteractionManagement.Threading;
 using Cynorix;
 using Cynorix.Communication;
 using Cynorix.Dtm;

@@ -1,5 +1,4 @@
 using System;
-using Cynorix.InteractionManagement.InfrastructureService;
 using Cynorix.InteractionManagement.InvocationThreads;
 using Cynorix.InteractionManagement.Logging.Loggers;
 using Cynorix.InteractionManagement.Utilities;

@@ -1,4 +1,3 @@
-using Cynorix.InteractionManagement.InfrastructureService;
 using Cynorix.InteractionManagement.Logging.Loggers;
 using System;
 

@@ -1,5 +1,4 @@
 using Cynorix.Communication;
-using Cynorix.InteractionManagement.InfrastructureService;
 using Cynorix.InteractionManagement.Logging.LogEntries;
 using Cynorix.InteractionManagement.Logging.Loggers;
 

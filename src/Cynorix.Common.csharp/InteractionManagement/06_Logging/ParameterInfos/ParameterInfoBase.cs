@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Cynorix.InteractionManagement.Logging.ParameterInfos.Enums;
-using Cynorix.InteractionManagement.Properties;
 
 namespace Cynorix.InteractionManagement.Logging.ParameterInfos
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 
 using Cynorix.Datatypes;
-using Cynorix.InteractionManagement.Properties;
 using Cynorix.InteractionManagement.Interactors;
 using Cynorix.InteractionManagement.Logging.ParameterInfos.Enums;
 using Cynorix.InteractionManagement.Utilities;

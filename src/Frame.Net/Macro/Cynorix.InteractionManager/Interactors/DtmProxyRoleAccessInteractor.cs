@@ -1,6 +1,5 @@
 using System;
 
-using Cynorix.InteractionManagement.Properties;
 using Cynorix.Dtm.DataAccess;
 using Cynorix.Dtm.Network;
 using Cynorix.Dtm.IO;

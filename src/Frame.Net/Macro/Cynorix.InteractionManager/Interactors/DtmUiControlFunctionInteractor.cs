@@ -5,7 +5,6 @@ using Cynorix.Dtm.AccessControl;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.Ui;
 using Cynorix.Dtm;
-using RuntimeFrame.Utilities;
 using Cynorix.Frame;
 
 namespace Cynorix.InteractionManagement.Interactors

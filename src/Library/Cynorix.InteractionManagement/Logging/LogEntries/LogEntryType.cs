@@ -1,0 +1,22 @@
+namespace Cynorix.InteractionManagement.Logging.LogEntries
+{
+	public enum LogEntryType
+	{
+		Undefined,
+		LoadDtm,
+		LoadDtmInformation,
+		LoadDtmUi,
+		LoadStaticFunction,
+		BeginMethod,
+		EndMethod,
+		BeginPropertyGet,
+		EndPropertyGet,
+		BeginPropertySet,
+		EndPropertySet,
+		EventInvoked,
+		EventForwarded,
+		BeginAsync,
+		EndAsync,
+		Exception
+	}
+}
