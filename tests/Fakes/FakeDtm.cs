@@ -1,4 +1,6 @@
 using System;
+using System.Runtime.Serialization;
+using System.Threading;
 using Cynorix.Communication;
 using Cynorix.Dtm;
 using Cynorix.Dtm.AccessControl;
@@ -34,11 +36,29 @@ namespace Cynorix.InteractionManagement.Tests.Fakes
         public IFrame Frame;
         public ICommunicationChannelProxy Channel;
         public Exception EndError;
+        public UserInfo User;
+        public IDataset Dataset;
+        public IDtmRoleAccess RoleAccess;
+        public int RunCount;
+
+        /// <summary>Thrown by the ActiveType getter when set.</summary>
+        public Exception Fault;
+
+        /// <summary>When set, BeginStopCommunication completes and calls back before it returns, and returns only once
+        /// EndStopCommunication has been called (or after 5 s).</summary>
+        public bool CompletesBeforeBeginReturns;
+        public bool StopEndedBeforeBeginReturned;
+        public IAsyncResult StopEndResult;
+        private readonly ManualResetEvent _stopEnded = new ManualResetEvent(false);
+        private TypeInfo _activeType;
+
+        public bool HasEventHandlers => ActiveTypeChanged != null || CommunicationInProgressChanged != null
+            || OnlineStateChanged != null || DeviceTypeCheckFinished != null;
 
         public IDtmInformation DtmInformation { get; set; }
         public IDtmUiMessaging DtmUiMessaging { get; set; }
         public IHardwareInformation HardwareInformation => null;
-        public IOnlineOperation OnlineOperations => null;
+        public IOnlineOperation OnlineOperations { get; set; }
         public IPorts Ports => null;
         public IDtmMessaging DtmMessaging { get; set; }
         public IInstanceCustomConfiguration InstanceCustomConfiguration => null;
@@ -55,7 +75,11 @@ namespace Cynorix.InteractionManagement.Tests.Fakes
         public Version CynorixVersion => new Version(4, 0);
         public Guid DtmSystemTag { get; private set; }
         public string DtmSystemGuiLabel { get; set; } = "Fake device";
-        public TypeInfo ActiveType { get; set; }
+        public TypeInfo ActiveType
+        {
+            get => Fault != null ? throw Fault : _activeType;
+            set => _activeType = value;
+        }
         public TraceEventType TraceLevel { get; set; }
         public IComparison Comparison => null;
         public INetworkInfoValidation NetworkInfoValidation => null;
@@ -65,13 +89,14 @@ namespace Cynorix.InteractionManagement.Tests.Fakes
         {
             RootPath = dtmRootPath;
             DtmSystemTag = systemTag;
+            User = userInfo;
             Frame = frame;
         }
 
-        public void InitData(Guid typeId, IDataset dataset) { }
+        public void InitData(Guid typeId, IDataset dataset) => Dataset = dataset;
         public void LoadData(Guid newDtmDeviceTypeId, IDataset dataset) { }
         public void LoadData(IDataset dataset, bool isCloned, CynorixList<ChangedTopologyNodes> newChildTopology) { }
-        public void Run() { }
+        public void Run() => RunCount++;
 
         public void EnableCommunication(ICommunicationChannelProxy parentCommunicationChannel, ConnectMode onlineConnectMode)
         {
@@ -83,7 +108,7 @@ namespace Cynorix.InteractionManagement.Tests.Fakes
             throw new InvalidOperationException("Communication is not enabled.");
         }
 
-        public IDtmRoleAccess GetDtmRoleAccess(Guid roleId) => null;
+        public IDtmRoleAccess GetDtmRoleAccess(Guid roleId) => RoleAccess;
 
         /// <summary>Reports progress twice and completes.</summary>
         public IAsyncResult BeginConfiguration(ProgressCallback progress, AsyncCallback callback, object asyncState)
@@ -104,13 +129,52 @@ namespace Cynorix.InteractionManagement.Tests.Fakes
         public void EndRelease(IAsyncResult asyncResult) => FakeAsyncResult.End<object>(asyncResult);
 
         public IAsyncResult BeginStopCommunication(ProgressCallback progress, AsyncCallback callback, object asyncState)
-            => FakeAsyncResult.Run(callback, asyncState, result => null);
+        {
+            if (!CompletesBeforeBeginReturns)
+            {
+                return FakeAsyncResult.Run(callback, asyncState, result => null);
+            }
+            FakeAsyncResult done = FakeAsyncResult.Run(null, asyncState, result => null);
+            done.AsyncWaitHandle.WaitOne();
+            callback?.Invoke(done);
+            StopEndedBeforeBeginReturned = _stopEnded.WaitOne(5000);
+            return done;
+        }
 
-        public void EndStopCommunication(IAsyncResult asyncResult) => FakeAsyncResult.End<object>(asyncResult);
+        public void EndStopCommunication(IAsyncResult asyncResult)
+        {
+            StopEndResult = asyncResult;
+            FakeAsyncResult.End<object>(asyncResult);
+            _stopEnded.Set();
+        }
 
         public void RaiseCommunicationInProgressChanged(bool isCommunicating)
             => CommunicationInProgressChanged?.Invoke(DtmSystemTag, isCommunicating);
 
         public void RaiseActiveTypeChanged(TypeInfo newType) => ActiveTypeChanged?.Invoke(DtmSystemTag, newType);
+    }
+
+    public sealed class FakeOnlineOperation : IOnlineOperation
+    {
+    }
+
+    public sealed class FakeRoleAccess : IDtmRoleAccess
+    {
+        public IDeviceData DeviceData => null;
+        public IInstanceData InstanceData => null;
+        public IFunction Functions => null;
+        public ICommandFunction CommandFunction => null;
+        public INetworkData NetworkData => null;
+        public IProcessData ProcessData => null;
+        public IComparison Comparison => null;
+        public IReporting Reporting => null;
+        public void Dispose() { }
+    }
+
+    /// <summary>A CYNORIX data type with content, to tell a clone from the original.</summary>
+    [DataContract]
+    public class NamedTypeInfo : TypeInfo
+    {
+        [DataMember] public string Name { get; set; }
     }
 }

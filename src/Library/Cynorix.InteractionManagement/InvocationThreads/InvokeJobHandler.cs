@@ -206,6 +206,13 @@ namespace Cynorix.InteractionManagement.InvocationThreads
 			lock (_referenceCounterLock)
 			{
 				_referenceCounter++;
+
+				// A shared handler whose last object was released runs again for the next one.
+				if (!_running)
+				{
+					_running = true;
+					_watchdog.RegisterJobHandler(this);
+				}
 			}
 		}
 
@@ -292,6 +299,20 @@ namespace Cynorix.InteractionManagement.InvocationThreads
 						}
 					}
 				}
+			}
+
+			// Stopped by the release of the last object: a later job starts a new thread.
+			lock (_aliveLock)
+			{
+				if (_thread == Thread.CurrentThread)
+				{
+					_alive = false;
+					_thread = null;
+				}
+			}
+			if (_running)
+			{
+				StartHandleJobs();
 			}
 		}
 	}
