@@ -9,14 +9,6 @@ namespace Cynorix
     [CollectionDataContract]
     public class CynorixList<T> : List<T>
     {
-        public CynorixList()
-        {
-        }
-
-        public CynorixList(IEnumerable<T> collection) : base(collection)
-        {
-        }
-
         public CynorixList<T> Clone()
         {
             var clone = new CynorixList<T>();
