@@ -127,13 +127,15 @@ namespace Cynorix.InteractionManagement.Tests
         }
 
         [Fact]
-        public void ReleasedDtmNoLongerForwardsEvents()
+        public void ReleasedDtmIsNoLongerReachable()
         {
             LoadedDtm.Run((dtm, fake) =>
             {
                 ((IDisposable)dtm).Dispose();
 
                 Assert.False(fake.HasEventHandlers);
+                Assert.Throws<InvalidOperationException>(() => dtm.Run());
+                Assert.Equal(0, fake.RunCount);
             });
         }
     }

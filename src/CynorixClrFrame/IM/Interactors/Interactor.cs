@@ -53,6 +53,14 @@ namespace Cynorix.InteractionManagement.Interactors
             }
 		}
 
+        /// <summary>
+        /// Lets go of the wrapped object: later calls throw <see cref="InvalidOperationException"/>.
+        /// </summary>
+        protected void ReleaseWrappedObject()
+        {
+            _wrappedObject = null;
+        }
+
         protected static IAsyncCallInteractor CheckAsyncResult(IAsyncResult asyncResult)
         {
             if (asyncResult == null)

@@ -22,6 +22,7 @@ namespace Cynorix.InteractionManagement.Interactors
 				{
 					ReleaseInvokeJobHandler();
 					Terminate();
+					ReleaseWrappedObject();
 					_disposed = true;
 				}
 			}
