@@ -14,12 +14,6 @@ namespace Cynorix.InteractionManagement.Interactors
         /// <param name="sourceType">The type whose members the interactor wraps.</param>
         public SourceClassMemberAttribute(Type sourceType)
         {
-            SourceType = sourceType;
         }
-
-        /// <summary>
-        /// Gets the type whose members the interactor wraps.
-        /// </summary>
-        public Type SourceType { get; }
     }
 }

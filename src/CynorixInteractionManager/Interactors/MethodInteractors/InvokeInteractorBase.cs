@@ -39,7 +39,7 @@ namespace Cynorix.InteractionManagement.Interactors.MethodInteractors
         /// </summary>
         protected InvokeInteractorBase(IInfrastructureService infrastructureService, uint interactorId, string interfaceName)
         {
-            _infrastructureService = infrastructureService ?? throw new ArgumentNullException(nameof(infrastructureService));
+            _infrastructureService = infrastructureService;
             InteractorId = interactorId;
             InterfaceName = interfaceName;
         }
