@@ -121,6 +121,25 @@ namespace Cynorix.InteractionManagement.Tests
         }
 
         /// <summary>
+        /// The DTM signals its IAsyncResult before it calls back, and the frame ends the call at once.
+        /// </summary>
+        [Fact]
+        public void CallbackOfTheDtmAfterTheFramesEndStillReachesTheFrame()
+        {
+            LoadedDtm.Run((dtm, fake) =>
+            {
+                var probe = new CallbackProbe(1);
+                IAsyncResult asyncResult = dtm.BeginRelease(false, null, result => probe.Hit("completed", result), null);
+                dtm.EndRelease(asyncResult);
+
+                fake.CallBackRelease();
+
+                probe.AssertArrivedOnInvoker();
+                Assert.Same(asyncResult, probe.Values[0]);
+            });
+        }
+
+        /// <summary>
         /// The DTM completes before its Begin… returns, and the frame ends the call in its callback: End must use the IAsyncResult
         /// that came with the DTM's completion.
         /// </summary>

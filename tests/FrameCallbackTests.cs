@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using Cynorix.Communication;
 using Cynorix.Frame;
@@ -33,6 +34,23 @@ namespace Cynorix.InteractionManagement.Tests
                 Assert.IsType<SubscriptionInteractor>(fake.Channel.Subscription);
 
                 Assert.Equal(new[] { "TraceEvent traced", "ShowMessageBox asked", "Notify audited", "StartTransaction" }, frame.Calls);
+            });
+        }
+
+        [Fact]
+        public void ReleasedDtmNoLongerHearsTheFramesDataset()
+        {
+            LoadedDtm.Run((dtm, fake) =>
+            {
+                var dataset = new FakeDataset(new List<string>());
+                dtm.InitData(Guid.Empty, dataset);
+                IDataset seen = fake.Dataset;
+                dtm.InitData(Guid.Empty, dataset);
+
+                Assert.Same(seen, fake.Dataset);
+                Assert.Equal(1, dataset.StartedHandlers);
+                ((IDisposable)dtm).Dispose();
+                Assert.Equal(0, dataset.StartedHandlers);
             });
         }
     }

@@ -123,8 +123,15 @@ namespace Cynorix.InteractionManagement.Tests.Fakes
 
         public void EndConfiguration(IAsyncResult asyncResult) => FakeAsyncResult.End<object>(asyncResult);
 
+        /// <summary>Completes the last BeginRelease, which calls back only when this is called.</summary>
+        public Action CallBackRelease;
+
         public IAsyncResult BeginRelease(bool deleteInstance, ProgressCallback progress, AsyncCallback callback, object asyncState)
-            => FakeAsyncResult.Run(callback, asyncState, result => null);
+        {
+            FakeAsyncResult done = FakeAsyncResult.Run(null, asyncState, result => null);
+            CallBackRelease = () => callback(done);
+            return done;
+        }
 
         public void EndRelease(IAsyncResult asyncResult) => FakeAsyncResult.End<object>(asyncResult);
 

@@ -133,10 +133,11 @@ namespace Cynorix.InteractionManagement.Tests.Fakes
 
         public FakeDataset(List<string> calls) => _calls = calls;
 
-        public event TransactionStartedEventHandler TransactionStarted { add { } remove { } }
+        public event TransactionStartedEventHandler TransactionStarted;
         public event TransactionCommittedEventHandler TransactionCommitted { add { } remove { } }
         public event TransactionClosedEventHandler TransactionClosed { add { } remove { } }
 
+        public int StartedHandlers => TransactionStarted?.GetInvocationList().Length ?? 0;
         public IDataSubsetDictionary BulkData => null;
         public IDataSubsetDictionary InstanceData => null;
         public Guid FormatId { get; set; }

@@ -27,6 +27,7 @@ namespace Cynorix.InteractionManagement.Interactors.MethodInteractors
         private readonly ManualResetEvent _completedEvent = new ManualResetEvent(false);
         private IAsyncResult _wrappedAsyncResult;
         private volatile bool _isCompleted;
+        private bool _isDisposed;
 
         internal AsyncCallInteractor(IInfrastructureService infrastructureService, InteractorBase caller, ProgressCallback progress, AsyncCallback callback, object asyncState)
             : this(infrastructureService, caller, (Delegate)progress, callback, asyncState)
@@ -60,7 +61,11 @@ namespace Cynorix.InteractionManagement.Interactors.MethodInteractors
 
         public void Dispose()
         {
-            _completedEvent.Close();
+            lock (_asyncResultLock)
+            {
+                _isDisposed = true;
+                _completedEvent.Close();
+            }
         }
 
         #region Signals (invoke job thread)
@@ -320,10 +325,14 @@ namespace Cynorix.InteractionManagement.Interactors.MethodInteractors
                 {
                     _wrappedAsyncResult = asyncResult;
                 }
+
+                _isCompleted = true;
+                if (!_isDisposed)
+                {
+                    _completedEvent.Set();
+                }
             }
 
-            _isCompleted = true;
-            _completedEvent.Set();
             _infrastructureService.InvokeJobHandler.AddAsyncCallbackJob(this);
         }
 

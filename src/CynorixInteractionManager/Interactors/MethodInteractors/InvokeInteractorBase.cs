@@ -88,17 +88,12 @@ namespace Cynorix.InteractionManagement.Interactors.MethodInteractors
         }
 
         /// <summary>
-        /// Wraps a value that is handed to the wrapped object in the interactor of its declared standard interface, so that the
-        /// wrapped object's calls back are logged too. Any other value comes back unchanged.
+        /// Wraps a value that is handed to the wrapped object as <see cref="CheckResult{T}"/> does, so that the wrapped object's
+        /// calls back are logged too and the caller's release terminates the wrapper.
         /// </summary>
         protected T CheckArgument<T>(T value)
         {
-            if (!NeedsInteractor(value, typeof(T)))
-            {
-                return value;
-            }
-
-            return (T)InteractorBase.CreateInitialWrapper(value, typeof(T), _infrastructureService);
+            return CheckResult(value);
         }
 
         private static bool NeedsInteractor(object value, Type declaredType)

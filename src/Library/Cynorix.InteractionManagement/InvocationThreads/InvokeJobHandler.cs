@@ -308,11 +308,11 @@ namespace Cynorix.InteractionManagement.InvocationThreads
 				{
 					_alive = false;
 					_thread = null;
+					if (_running)
+					{
+						StartHandleJobs();
+					}
 				}
-			}
-			if (_running)
-			{
-				StartHandleJobs();
 			}
 		}
 	}
