@@ -74,7 +74,8 @@ namespace Cynorix.InteractionManagement.Tests
         {
             LoadedDtm.Run((dtm, fake) =>
             {
-                dtm.EnableCommunication(new FakeChannelProxy(), ConnectMode.Shared);
+                var frameChannel = new FakeChannelProxy();
+                dtm.EnableCommunication(frameChannel, ConnectMode.Shared);
                 ICommunicationChannelProxy channel = fake.Channel;
                 var subscribed = new CallbackProbe(2);
                 var requested = new CallbackProbe(2);
@@ -87,11 +88,11 @@ namespace Cynorix.InteractionManagement.Tests
                 subscribed.AssertArrivedOnInvoker();
                 Assert.Equal(new[] { "subscription", "completed" }, subscribed.Names);
                 Assert.IsType<TransactionResponse>(subscribed.Values[0]);
-                Assert.NotNull(channel.Subscription.EndSubscriptionInitialization(subscription));
+                Assert.Same(frameChannel.FakeSubscription.Response, channel.Subscription.EndSubscriptionInitialization(subscription));
                 requested.AssertArrivedOnInvoker();
                 Assert.Equal(new[] { "progress", "completed" }, requested.Names);
                 Assert.All(requested.Values, value => Assert.Same(request, value));
-                Assert.NotNull(channel.Communication.EndCommunicationRequest(request));
+                Assert.Same(frameChannel.FakeCommunication.Responses, channel.Communication.EndCommunicationRequest(request));
             });
         }
 

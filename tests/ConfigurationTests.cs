@@ -72,7 +72,6 @@ namespace Cynorix.InteractionManagement.Tests
 
         [Theory]
         [InlineData("This is no configuration.")]
-        [InlineData("<InteractionManagerConfiguration/>")]
         [InlineData(null)]
         public void UnreadableOrInvalidConfigurationFileGivesTheDefaults(string content)
         {

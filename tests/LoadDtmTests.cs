@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Cynorix.ClrExtension;
 using Cynorix.Dtm;
+using Cynorix.InteractionManagement.Configuration;
 using Cynorix.InteractionManagement.Interactors;
 using Cynorix.InteractionManagement.Tests.Fakes;
 using Xunit;
@@ -58,26 +59,26 @@ namespace Cynorix.InteractionManagement.Tests
         }
 
         /// <summary>
-        /// LoadDtm first probes an empty root below the common program files folder (job 9, Windows only), so the rule that a
-        /// relative path needs a root is checked where the path is resolved.
+        /// LoadDtm first probes an empty root below the common program files folder (job 9, Windows only), so a relative path
+        /// with no root is met only in a log sink's assembly info.
         /// </summary>
         [Fact]
         public void RelativePathWithoutRootIsRefused()
         {
-            DtmObjectLoadingInfo info = Loading.Info(typeof(FakeDtm).FullName, null, new Uri("net48", UriKind.Relative));
+            LogSinkInfo sink = TestLogSink.Info("relative");
+            sink.AssemblyInfo.Path = new Uri("net48", UriKind.Relative);
 
-            Assert.Throws<ArgumentException>(() => InteractionManager.GetAssemblyPath(info));
+            Assert.Throws<ArgumentException>(() => new InteractionManager(TestLogSink.Configure(LogLevel.Full, sink)).Dispose());
         }
 
-        [Theory]
-        [InlineData("relative path")]
-        [InlineData("absolute file URI")]
-        public void LoadDtmFindsTheAssemblyFromRootAndPath(string path)
+        /// <summary>
+        /// The absolute file URI is resolved as in <see cref="LoadOtherObjectsTests.ResolveRootPathReturnsAndSetsTheFolderOfTheAssembly"/>.
+        /// </summary>
+        [Fact]
+        public void LoadDtmFindsTheAssemblyFromRootAndRelativePath()
         {
-            DtmObjectLoadingInfo info = path == "relative path"
-                ? Loading.Info<FakeDtm>(Path.GetDirectoryName(Loading.TestFolder), new Uri(Path.GetFileName(Loading.TestFolder), UriKind.Relative),
-                    Path.GetFileNameWithoutExtension(Loading.TestAssemblyName))
-                : Loading.Info<FakeDtm>(Path.GetTempPath(), new Uri(Loading.TestFolder));
+            DtmObjectLoadingInfo info = Loading.Info<FakeDtm>(Path.GetDirectoryName(Loading.TestFolder),
+                new Uri(Path.GetFileName(Loading.TestFolder), UriKind.Relative), Path.GetFileNameWithoutExtension(Loading.TestAssemblyName));
             FakeDtm.LastCreated = null;
 
             using (InteractionManager manager = Loading.CreateManager())
@@ -131,6 +132,7 @@ namespace Cynorix.InteractionManagement.Tests
         {
             LoadedDtm.Run((dtm, fake) =>
             {
+                Assert.True(fake.HasEventHandlers);
                 ((IDisposable)dtm).Dispose();
 
                 Assert.False(fake.HasEventHandlers);

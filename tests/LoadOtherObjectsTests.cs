@@ -6,6 +6,7 @@ using Cynorix.Dtm;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.Ui;
 using Cynorix.Frame;
+using Cynorix.InteractionManagement.Interactors;
 using Cynorix.InteractionManagement.Tests.Fakes;
 using Xunit;
 
@@ -22,7 +23,7 @@ namespace Cynorix.InteractionManagement.Tests
                 FakeDtmInfoBuilder fake = FakeDtmInfoBuilder.LastCreated;
                 try
                 {
-                    Assert.IsNotType<FakeDtmInfoBuilder>(builder);
+                    Assert.IsType<DtmInfoBuilderInteractor>(builder);
                     builder.Init(Loading.TestFolder, "init data", null);
                     Assert.Equal(Loading.TestFolder, fake.RootPath);
                     Assert.Same(fake.DtmInfo, builder.GetDtmInfo());
@@ -32,7 +33,7 @@ namespace Cynorix.InteractionManagement.Tests
                     Assert.Equal(deviceTypeId, fake.DeviceTypeId);
 
                     IStaticFunctionInformation staticFunctions = builder.StaticFunctions;
-                    Assert.IsNotType<FakeDtmInfoBuilder>(staticFunctions);
+                    Assert.IsType<StaticFunctionInformationInteractor>(staticFunctions);
                     Assert.Same(fake.StaticFunctionInfo, staticFunctions.GetStaticFunctions(new TypeInfo()));
 
                     var completed = new ManualResetEvent(false);
@@ -108,7 +109,7 @@ namespace Cynorix.InteractionManagement.Tests
             using (InteractionManager manager = Loading.CreateManager())
             {
                 Assert.Throws<FileNotFoundException>(() => manager.ResolveDtmUiFunctionRootPath(Loading.Info<FakeUi>(root.Path)));
-                Assert.ThrowsAny<Exception>(() => ((IInteractionManager)manager).LoadDtmUiFunction(Loading.Info<FakeUi>(root.Path)));
+                Assert.Throws<FileNotFoundException>(() => ((IInteractionManager)manager).LoadDtmUiFunction(Loading.Info<FakeUi>(root.Path)));
             }
         }
 
@@ -121,7 +122,7 @@ namespace Cynorix.InteractionManagement.Tests
                 FakeStaticFunction fake = FakeStaticFunction.LastCreated;
                 try
                 {
-                    Assert.IsNotType<FakeStaticFunction>(function);
+                    Assert.IsType<StaticFunctionInteractor>(function);
                     var tag = Guid.NewGuid();
                     function.Init(tag, Loading.TestFolder, null, TraceEventType.Error);
                     Assert.Equal(tag, fake.Tag);
@@ -153,10 +154,6 @@ namespace Cynorix.InteractionManagement.Tests
                 DtmObjectLoadingInfo absolute = Loading.Info<FakeDtm>(Path.GetTempPath(), new Uri(Loading.TestFolder + Path.DirectorySeparatorChar));
                 Assert.Equal(Loading.TestFolder, manager.ResolveRootPath(absolute));
                 Assert.Equal(Loading.TestFolder, absolute.DtmRootPath);
-
-                DtmObjectLoadingInfo relative = Loading.Info<FakeDtm>(Path.GetDirectoryName(Loading.TestFolder), new Uri(Path.GetFileName(Loading.TestFolder), UriKind.Relative));
-                Assert.Equal(Loading.TestFolder, manager.ResolveRootPath(relative));
-                Assert.Equal(Loading.TestFolder, relative.DtmRootPath);
             }
         }
     }

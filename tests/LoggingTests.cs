@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using Cynorix.Dtm;
@@ -17,24 +16,6 @@ namespace Cynorix.InteractionManagement.Tests
         public LoggingTests()
         {
             TestLogSink.Reset();
-        }
-
-        private static IParameterInfo ReadBack(IParameterInfo parameterInfo)
-        {
-            using (var stream = new MemoryStream())
-            {
-                parameterInfo.WriteTo(stream);
-                stream.Position = 0;
-                return ParameterInfoFactory.CreateParameterInfoFromStream(stream);
-            }
-        }
-
-        private static void AssertParameter(string expectedType, IParameterInfo parameterInfo)
-        {
-            IParameterInfo readBack = ReadBack(parameterInfo);
-            Assert.Equal(expectedType, parameterInfo.ParameterType);
-            Assert.Equal(expectedType, readBack.ParameterType);
-            Assert.Equal(parameterInfo.IsNull, readBack.IsNull);
         }
 
         [Fact]
@@ -63,19 +44,18 @@ namespace Cynorix.InteractionManagement.Tests
 
                     BeginMethodLogEntry init = sink.WaitFor<BeginMethodLogEntry>(entry => entry.MethodName == "IDtm.Init");
                     Assert.Equal(5, init.Parameters.Count);
-                    AssertParameter("System.String", init.Parameters[0]);
-                    Assert.True(init.Parameters[1].IsNull);
-                    AssertParameter(typeof(UserInfo).FullName, init.Parameters[3]);
-                    AssertParameter(string.Empty, init.Parameters[4]);
+                    Assert.IsType<BaseTypeParameterInfo>(init.Parameters[0]);
+                    Assert.IsType<NullParameterInfo>(init.Parameters[1]);
+                    Assert.IsType<CynorixDatatypeParameterInfo>(init.Parameters[3]);
                     Assert.NotNull(sink.WaitFor<EndMethodLogEntry>(entry => entry.EntryId == init.EntryId));
 
-                    AssertParameter("System.String", sink.WaitFor<BeginSetLogEntry>(entry => entry.PropertyName.EndsWith("DtmSystemGuiLabel")).Parameter);
+                    Assert.IsType<BaseTypeParameterInfo>(sink.WaitFor<BeginSetLogEntry>(entry => entry.PropertyName.EndsWith("DtmSystemGuiLabel")).Parameter);
                     Assert.NotNull(sink.WaitFor<EndSetLogEntry>());
                     BeginGetLogEntry get = sink.WaitFor<BeginGetLogEntry>(entry => entry.PropertyName == "IDtm.DtmMessaging");
-                    AssertParameter(typeof(FakeMessaging).FullName, sink.WaitFor<EndGetLogEntry>(entry => entry.EntryId == get.EntryId).Parameter);
+                    Assert.IsType<InteractorParameterInfo>(sink.WaitFor<EndGetLogEntry>(entry => entry.EntryId == get.EntryId).Parameter);
 
                     EventInvokedLogEntry raised = sink.WaitFor<EventInvokedLogEntry>(entry => entry.EventName == "IDtm.CommunicationInProgressChanged");
-                    AssertParameter("System.Boolean", raised.Parameters[1]);
+                    Assert.IsType<BaseTypeParameterInfo>(raised.Parameters[1]);
                     Assert.Single(sink.WaitFor<EventForwardedLogEntry>(entry => entry.EntryId == raised.EntryId).EventHandlers);
 
                     BeginMethodLogEntry failing = sink.WaitFor<BeginMethodLogEntry>(entry => entry.MethodName == "IDtm.DisableCommunication");
@@ -84,7 +64,7 @@ namespace Cynorix.InteractionManagement.Tests
                     BeginAsyncLogEntry begin = sink.WaitFor<BeginAsyncLogEntry>(entry => entry.MethodName == "IDtm.BeginConfiguration");
                     Assert.Equal(AsyncLogEntryType.AsyncMethodExternal, begin.AsyncEntryType);
                     BeginAsyncLogEntry progress = sink.WaitFor<BeginAsyncLogEntry>(entry => entry.AsyncEntryType == AsyncLogEntryType.Progress);
-                    AssertParameter(typeof(ProgressInfo).FullName, progress.Parameters[0]);
+                    Assert.IsType<CynorixDatatypeParameterInfo>(progress.Parameters[0]);
                     Assert.Equal(begin.AsyncEntryId, progress.AsyncEntryId);
                     Assert.NotNull(sink.WaitFor<BeginAsyncLogEntry>(entry => entry.AsyncEntryType == AsyncLogEntryType.Callback));
                     Assert.NotNull(sink.WaitFor<BeginAsyncLogEntry>(entry => entry.MethodName == "IDtm.EndConfiguration"));

@@ -156,9 +156,10 @@ namespace Cynorix.InteractionManagement.Tests.Fakes
     public sealed class FakeChannelProxy : ICommunicationChannelProxy
     {
         public readonly FakeCommunication FakeCommunication = new FakeCommunication();
+        public readonly FakeSubscription FakeSubscription = new FakeSubscription();
 
         public ICommunication Communication => FakeCommunication;
-        public ISubscription Subscription { get; } = new FakeSubscription();
+        public ISubscription Subscription => FakeSubscription;
         public IScanning Scanning => null;
         public CynorixList<BusCategory> SupportedProtocols => null;
     }
@@ -167,6 +168,7 @@ namespace Cynorix.InteractionManagement.Tests.Fakes
     public sealed class FakeCommunication : ICommunication
     {
         public readonly ConnectResponse Response = new ConnectResponse();
+        public readonly CynorixList<TransactionResponse> Responses = new CynorixList<TransactionResponse>();
         public IAsyncResult Started;
         public IAsyncResult Cancelled;
 
@@ -190,7 +192,7 @@ namespace Cynorix.InteractionManagement.Tests.Fakes
             return FakeAsyncResult.Run(callback, asyncState, result =>
             {
                 progress?.Invoke(result, new ProgressInfo<CynorixList<TransactionResponse>>());
-                return new CynorixList<TransactionResponse>();
+                return Responses;
             });
         }
 
@@ -206,13 +208,15 @@ namespace Cynorix.InteractionManagement.Tests.Fakes
     /// <summary>Runs a subscription on a thread of its own, sending one transaction response before completion.</summary>
     public sealed class FakeSubscription : ISubscription
     {
+        public readonly SubscribeResponse Response = new SubscribeResponse();
+
         public IAsyncResult BeginSubscriptionInitialization(SubscribeRequest request, ProgressCallback progress, SubscriptionCallback subscriptionCallback,
             AsyncCallback callback, object asyncState)
         {
             return FakeAsyncResult.Run(callback, asyncState, result =>
             {
                 subscriptionCallback?.Invoke(new TransactionResponse());
-                return new SubscribeResponse();
+                return Response;
             });
         }
 

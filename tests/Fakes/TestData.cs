@@ -1,22 +1,9 @@
 using System.Runtime.Serialization;
-using Cynorix.Datatypes;
 using Cynorix.Dtm.Functions;
 
 namespace Cynorix.InteractionManagement.Tests.Fakes
 {
-    /// <summary>CYNORIX data types of a DTM: one with a member, one derived from it, a DTM's own argument description.</summary>
-    [DataContract]
-    public class TestData : CynorixDatatype<TestData>
-    {
-        [DataMember] public string Name { get; set; }
-    }
-
-    [DataContract]
-    public class DerivedTestData : TestData
-    {
-        [DataMember] public int Number { get; set; }
-    }
-
+    /// <summary>A DTM's own argument description, a type the serializer is not told about.</summary>
     [DataContract]
     public class TestArgumentDescription : FunctionArgumentDescription
     {
