@@ -15,8 +15,6 @@ namespace Cynorix.Deployment
 
     public enum TargetPlatform
     {
-        Any,
-        Bit32,
-        Bit64
+        Bit64 = 2
     }
 }

@@ -3,8 +3,5 @@ namespace Cynorix.Dtm.Comparison
 {
     public enum ComparisonResult
     {
-        Equal,
-        NotEqual,
-        NotComparable
     }
 }

@@ -39,9 +39,6 @@ namespace Cynorix.Dtm.DataAccess
 
     public enum ModificationInDevice
     {
-        Unknown,
-        NotModified,
-        Modified
     }
 
     public class DeviceData

@@ -8,8 +8,5 @@ namespace Cynorix.Dtm.Types
 
     public enum SetDeviceAddressMethod
     {
-        DatasetOnly,
-        DeviceOnly,
-        DatasetAndDevice
     }
 }

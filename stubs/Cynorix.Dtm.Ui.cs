@@ -74,29 +74,21 @@ namespace Cynorix.Dtm.Ui
 
     public enum UiOperationMode
     {
-        Normal,
-        ReadOnly
+        Normal
     }
 
     public enum ParametersSummaryState
     {
-        Unchanged,
-        Modified,
-        Invalid
+        Unchanged
     }
 
     public enum DataSource
     {
-        Dataset,
-        Device
+        Dataset
     }
 
     public enum StandardActionId
     {
-        Ok,
-        Cancel,
-        Apply,
-        Help
     }
 
     [DataContract] public class ApplicationSpecificActionItem : CynorixDatatype<ApplicationSpecificActionItem> { }

@@ -192,26 +192,15 @@ namespace Cynorix.Dtm
 
     public enum OnlineState
     {
-        Offline,
-        GoingOnline,
-        Online,
-        GoingOffline
     }
 
     public enum DeviceTypeCheckResult
     {
-        Unknown,
-        Matching,
-        NotMatching
     }
 
     [DataContract]
     public class DynamicClassReference : CynorixDatatype<DynamicClassReference>
     {
-        public DynamicClassReference()
-        {
-        }
-
         public DynamicClassReference(AssemblyInfo assemblyInfo, string className)
         {
             AssemblyInfo = assemblyInfo;

@@ -50,8 +50,7 @@ namespace Cynorix.Frame.Storage
 
     public enum LockResult
     {
-        Granted,
-        Denied
+        Granted
     }
 
     [DataContract] public class DataSubsetInfo : CynorixDatatype<DataSubsetInfo> { }

@@ -123,17 +123,12 @@ namespace Cynorix.Frame
 
     public enum TraceEventType
     {
-        Critical,
         Error,
-        Warning,
-        Information,
-        Verbose
+        Information
     }
 
     public enum SiblingFilter
     {
-        All,
-        SameChannel
     }
 
     [DataContract] public class ParentTopologyNodes : CynorixDatatype<ParentTopologyNodes> { }

@@ -12,47 +12,30 @@ namespace OEMFDTContainer.Runtime.Utilities
 {
     /// <summary>
     /// Runs queued work items on background threads of its own, named after the group, apart from the
-    /// thread pool. A work item is never left waiting behind a busy thread unless the group is at its maximum.
+    /// thread pool. A work item is never left waiting behind a busy thread; threads end when no work is queued.
     /// </summary>
     public sealed class ThreadGroup : IDisposable
     {
         readonly string _name;
-        readonly int _maximumThreads;
         readonly object _lock = new object();
         readonly Queue<(WaitCallback Callback, object State)> _workItems = new Queue<(WaitCallback, object)>();
-        int _runningThreads;
         int _threadNumber;
         bool _disposed;
 
         /// <param name="name">The name of the group; its threads are named after it.</param>
-        /// <param name="maximumThreads">The most threads the group runs at once; 0 means no limit. Threads end when no work is queued.</param>
+        /// <param name="maximumThreads">Not used: the group runs as many threads at once as there is work for.</param>
         public ThreadGroup(string name, int maximumThreads)
         {
-            if (name == null)
-            {
-                throw new ArgumentNullException(nameof(name));
-            }
-            if (maximumThreads < 0)
-            {
-                throw new ArgumentOutOfRangeException(nameof(maximumThreads));
-            }
-
             _name = name;
-            _maximumThreads = maximumThreads;
         }
 
         /// <summary>
-        /// Queues a work item; a free thread of the group runs it, or a new one if none is free and the maximum allows.
-        /// An exception thrown by the work item is not caught, as with the thread pool.
+        /// Queues a work item and starts a new thread of the group; that thread, or another one of the group still
+        /// running, runs it. An exception thrown by the work item is not caught, as with the thread pool.
         /// </summary>
         public void QueueUserWorkItem(WaitCallback callback, object state)
         {
-            if (callback == null)
-            {
-                throw new ArgumentNullException(nameof(callback));
-            }
-
-            Thread thread = null;
+            Thread thread;
             lock (_lock)
             {
                 if (_disposed)
@@ -61,15 +44,11 @@ namespace OEMFDTContainer.Runtime.Utilities
                 }
 
                 _workItems.Enqueue((callback, state));
-                if (_maximumThreads == 0 || _runningThreads < _maximumThreads)
-                {
-                    _runningThreads++;
-                    _threadNumber++;
-                    thread = new Thread(RunWorkItems) { IsBackground = true, Name = _name + " " + _threadNumber };
-                }
+                _threadNumber++;
+                thread = new Thread(RunWorkItems) { IsBackground = true, Name = _name + " " + _threadNumber };
             }
 
-            thread?.Start();
+            thread.Start();
         }
 
         /// <summary>
@@ -92,7 +71,6 @@ namespace OEMFDTContainer.Runtime.Utilities
                 {
                     if (_workItems.Count == 0)
                     {
-                        _runningThreads--;
                         return;
                     }
                     workItem = _workItems.Dequeue();
@@ -104,44 +82,31 @@ namespace OEMFDTContainer.Runtime.Utilities
     }
 
     /// <summary>
-    /// Finds the types that a DataContractSerializer must be told about to serialize an object graph.
-    /// </summary>
-    public interface IKnownTypesAnalyzer
-    {
-        /// <summary>
-        /// Walks the graph below <paramref name="graph"/> and returns the runtime types found, or null where there are none.
-        /// </summary>
-        IEnumerable<Type> GetKnownTypes(object graph);
-    }
-
-    /// <summary>
     /// Creates the utilities of this library.
     /// </summary>
     public static class UtilitiesFactory
     {
-        /// <param name="includeAllTypes">True: every runtime type in the graph, the root's included; false: only those that differ from their declared member or element type.</param>
-        public static IKnownTypesAnalyzer CreateKnownTypesAnalyzer(bool includeAllTypes)
+        /// <param name="includeAllTypes">Not used: the analyzer finds only the types that differ from their declared member or element type.</param>
+        public static KnownTypesAnalyzer CreateKnownTypesAnalyzer(bool includeAllTypes)
         {
-            return new KnownTypesAnalyzer(includeAllTypes);
+            return new KnownTypesAnalyzer();
         }
     }
 
     /// <summary>
-    /// Walks public and non-public instance fields (leaving out [NonSerialized] ones), array elements and
-    /// collection elements (dictionary keys and values), each object once. It does not look inside
-    /// delegates, reflection objects, or types of the framework itself other than arrays and collections.
+    /// Finds the types that a DataContractSerializer must be told about to serialize an object graph: the runtime
+    /// types that differ from their declared member or element type. Walks public and non-public instance fields
+    /// (leaving out [NonSerialized] ones), array elements and collection elements (dictionary keys and values),
+    /// each object once. It does not look inside delegates, reflection objects, or types of the framework itself
+    /// other than arrays and collections.
     /// </summary>
-    sealed class KnownTypesAnalyzer : IKnownTypesAnalyzer
+    public sealed class KnownTypesAnalyzer
     {
         const BindingFlags InstanceFields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        readonly bool _includeAllTypes;
-
-        internal KnownTypesAnalyzer(bool includeAllTypes)
-        {
-            _includeAllTypes = includeAllTypes;
-        }
-
+        /// <summary>
+        /// Walks the graph below <paramref name="graph"/> and returns the runtime types found, or null where there are none.
+        /// </summary>
         public IEnumerable<Type> GetKnownTypes(object graph)
         {
             if (graph == null)
@@ -149,22 +114,16 @@ namespace OEMFDTContainer.Runtime.Utilities
                 return null;
             }
 
-            var walk = new Walk(_includeAllTypes);
+            var walk = new Walk();
             walk.Run(graph);
             return walk.KnownTypes.Count > 0 ? walk.KnownTypes : null;
         }
 
         sealed class Walk
         {
-            readonly bool _includeAllTypes;
             readonly HashSet<object> _visited = new HashSet<object>(ReferenceComparer.Instance);
             readonly HashSet<Type> _found = new HashSet<Type>();
             readonly Stack<object> _pending = new Stack<object>();
-
-            internal Walk(bool includeAllTypes)
-            {
-                _includeAllTypes = includeAllTypes;
-            }
 
             internal List<Type> KnownTypes { get; } = new List<Type>();
 
@@ -185,8 +144,7 @@ namespace OEMFDTContainer.Runtime.Utilities
                 }
 
                 Type type = value.GetType();
-                if ((_includeAllTypes || (type != declaredType && type != Nullable.GetUnderlyingType(declaredType)))
-                    && _found.Add(type))
+                if (type != declaredType && type != Nullable.GetUnderlyingType(declaredType) && _found.Add(type))
                 {
                     KnownTypes.Add(type);
                 }
