@@ -16,10 +16,9 @@ namespace Cynorix.InteractionManagement.Tests.Fakes
         public static readonly string TestFolder = Path.GetDirectoryName(TestAssemblyPath);
         public static readonly string TestAssemblyName = Path.GetFileName(TestAssemblyPath);
 
-        public static InteractionManager CreateManager(InvocationThreadConfiguration threads = InvocationThreadConfiguration.SharedThread,
-            LogLevel logLevel = LogLevel.Disabled)
+        public static InteractionManager CreateManager(InvocationThreadConfiguration threads = InvocationThreadConfiguration.SharedThread)
         {
-            return new InteractionManager(new InteractionManagerConfiguration { InvocationThreadConfiguration = threads, LogLevel = logLevel });
+            return new InteractionManager(new InteractionManagerConfiguration { InvocationThreadConfiguration = threads });
         }
 
         /// <summary>Loading info of a fake class found in the DTM root folder <paramref name="rootPath"/> (the test folder by default).</summary>
