@@ -15,6 +15,7 @@ namespace Cynorix.Deployment
 
     public enum TargetPlatform
     {
+        Any,
         Bit64 = 2
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using System.Security;
+using System.Runtime.Serialization;
 using System.Threading;
 using Cynorix.Dtm;
 using Cynorix.InteractionManagement.Configuration;
@@ -16,21 +16,16 @@ namespace Cynorix.InteractionManagement.Tests
         private static readonly string ConfigPath = Path.Combine(Path.GetDirectoryName(typeof(InteractionManager).Assembly.Location),
             typeof(InteractionManager).Assembly.GetName().Name + ".config");
 
-        private static readonly string OneThreadPerObjectWithSink =
-            @"<InteractionManagerConfiguration xmlns=""http://cynorix.org/InteractionManagement/Configuration"">
-  <InvocationThreadConfiguration>OneThreadPerDtmObject</InvocationThreadConfiguration>
-  <LogLevel>Calls</LogLevel>
-  <LogSinks>
-    <LogSinkInfo>
-      <AssemblyInfo xmlns:a=""http://schemas.datacontract.org/2004/07/Cynorix.Deployment"">
-        <a:Name>" + SecurityElement.Escape(Loading.TestAssemblyName) + @"</a:Name>
-        <a:Path>" + SecurityElement.Escape(new Uri(Loading.TestFolder + Path.DirectorySeparatorChar).AbsoluteUri) + @"</a:Path>
-      </AssemblyInfo>
-      <ClassName>" + typeof(TestLogSink).FullName + @"</ClassName>
-      <Configuration>from file</Configuration>
-    </LogSinkInfo>
-  </LogSinks>
-</InteractionManagerConfiguration>";
+        /// <summary>Writes the configuration file: one thread per object, calls logged to the sink "from file".</summary>
+        private static void WriteConfigurationFile()
+        {
+            InteractionManagerConfiguration configuration = TestLogSink.Configure(LogLevel.Calls, TestLogSink.Info("from file"));
+            configuration.InvocationThreadConfiguration = InvocationThreadConfiguration.OneThreadPerDtmObject;
+            using (FileStream stream = File.Create(ConfigPath))
+            {
+                new DataContractSerializer(typeof(InteractionManagerConfiguration)).WriteObject(stream, configuration);
+            }
+        }
 
         /// <summary>Whether the callbacks of two objects loaded by <paramref name="manager"/> run on the same thread.</summary>
         private static bool CallbacksShareAThread(InteractionManager manager)
@@ -53,7 +48,7 @@ namespace Cynorix.InteractionManagement.Tests
         public void DefaultConstructorReadsTheConfigurationFileBesideTheAssembly()
         {
             TestLogSink.Reset();
-            File.WriteAllText(ConfigPath, OneThreadPerObjectWithSink);
+            WriteConfigurationFile();
             try
             {
                 using (var manager = new InteractionManager())
@@ -75,7 +70,14 @@ namespace Cynorix.InteractionManagement.Tests
         [InlineData(null)]
         public void UnreadableOrInvalidConfigurationFileGivesTheDefaults(string content)
         {
-            File.WriteAllText(ConfigPath, content ?? OneThreadPerObjectWithSink);
+            if (content == null)
+            {
+                WriteConfigurationFile();
+            }
+            else
+            {
+                File.WriteAllText(ConfigPath, content);
+            }
             // null: a valid file that another process holds open, so it cannot be read.
             FileStream holder = content == null ? new FileStream(ConfigPath, FileMode.Open, FileAccess.ReadWrite, FileShare.None) : null;
             try
