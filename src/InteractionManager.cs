@@ -183,6 +183,12 @@ namespace Cynorix.InteractionManagement
 
             ProbingRootPath(objectLoadingInfo);
             string filePath = GetDtmUiAssemblyPath(objectLoadingInfo);
+
+            if (string.IsNullOrEmpty(filePath))
+            {
+                throw new FileNotFoundException("DTM UI assembly file could not be found.");
+            }
+
             DynamicClassReference assemblyInfo = objectLoadingInfo.DtmObjectRef;
             string fullClassName = assemblyInfo.ClassName;
             IDtmUiFunction dynamicDtmInterfaceObject = CreateCynorixObject<IDtmUiFunction>(filePath, fullClassName);

@@ -24,5 +24,12 @@ namespace Cynorix.InteractionManagement.Tests
             Assert.NotSame(argument, clonedArgument);
             Assert.Equal("V", clonedArgument.Unit);
         }
+
+        [Fact]
+        public void ListsWithANullEntryOrEntriesOfOtherTypesCompareWithoutThrowing()
+        {
+            Assert.True(CynorixDatatypeHelper.CynorixDatatypeEquals(new CynorixList<FunctionItem> { null }, new CynorixList<FunctionItem> { null }));
+            Assert.False(CynorixDatatypeHelper.CynorixDatatypeEquals(new CynorixList<FunctionItem> { new CommandFunction() }, new CynorixList<FunctionItem> { new FunctionGroup() }));
+        }
     }
 }

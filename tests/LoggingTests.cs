@@ -5,6 +5,7 @@ using Cynorix.Dtm;
 using Cynorix.InteractionManagement.Configuration;
 using Cynorix.InteractionManagement.Logging;
 using Cynorix.InteractionManagement.Logging.LogEntries;
+using Cynorix.InteractionManagement.Logging.LogQueue;
 using Cynorix.InteractionManagement.Logging.ParameterInfos;
 using Cynorix.InteractionManagement.Tests.Fakes;
 using Xunit;
@@ -157,6 +158,19 @@ namespace Cynorix.InteractionManagement.Tests
                     Calls.Release(dtm);
                 }
             }
+        }
+
+        [Fact]
+        public void EntryLoggedAfterTheQueueIsDisposedIsDropped()
+        {
+            var sink = new TestLogSink();
+            var queue = new LoggingQueue(new[] { sink });
+            queue.AddEntryToQueue(new LoadDtmLogEntry());
+            Assert.NotNull(sink.WaitFor<LoadDtmLogEntry>());
+            queue.Dispose();
+
+            queue.AddEntryToQueue(new LoadDtmLogEntry());
+            Assert.Equal(1, sink.LogCalls);
         }
 
         [Fact]

@@ -47,6 +47,10 @@ namespace Cynorix.InteractionManagement.Tests
             IParameterInfo readBack = Read(Write(parameterInfo));
             Assert.Equal("logged", Assert.IsType<MessageType>(readBack.Parameter).MsgType);
             Assert.Equal(typeof(MessageType).FullName, readBack.ParameterType);
+
+            var command = new CommandFunction { InputArguments = new CynorixList<FunctionArgumentDescription> { new TestArgumentDescription { Unit = "V" } } };
+            var readCommand = Assert.IsType<CommandFunction>(Read(Write(ParameterInfoFactory.Create(command))).Parameter);
+            Assert.Equal("V", Assert.IsType<TestArgumentDescription>(Assert.Single(readCommand.InputArguments)).Unit);
         }
 
         [Fact]

@@ -64,6 +64,7 @@ namespace ExampleDtm
         public string EndGenerateReport(IAsyncResult asyncResult)
         {
             asyncResult.AsyncWaitHandle.WaitOne();
+            asyncResult.AsyncWaitHandle.Close();
             return ((Report)asyncResult).Text;
         }
 

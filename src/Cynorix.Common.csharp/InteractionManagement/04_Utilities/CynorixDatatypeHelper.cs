@@ -297,7 +297,7 @@ namespace Cynorix.InteractionManagement.Utilities
 
 			for (int itemIndex = 0; itemIndex < itemCount; itemIndex++)
 			{
-				if (!SingleCynorixDataEquals(listA[itemIndex], listB[itemIndex]))
+				if (!CynorixDatatypeEquals(listA[itemIndex], listB[itemIndex]))
 				{
 					return false;
 				}

@@ -177,7 +177,10 @@ namespace Cynorix.InteractionManagement.Logging
 								logSinks.Add(logSink);
 							}
 							// Ignore exceptions while initializing log sink. The error is only logged in the log sink.
-							catch (LogSinkInitializeException) { }
+							catch (LogSinkInitializeException)
+							{
+								logSink.Dispose();
+							}
 						}
 					}
 					// Ignore exceptions while creating coresponding log sink instances.

@@ -82,7 +82,7 @@ namespace Cynorix.InteractionManagement.Logging.Loggers
 
             // ... and prepare it...
             PrepareLogEntry(_beginSetLogEntry);
-            _beginSetLogEntry.PropertyName = propertyName;
+            _beginSetLogEntry.PropertyName = FormatMemberName(propertyName);
 
             // ...add the parameters if needed...
             if (LogLevel == LogLevel.Full)

@@ -151,17 +151,18 @@ namespace Cynorix.InteractionManagement.InvocationThreads
 			{
 				_referenceCounter--;
 				counter = _referenceCounter;
-			}
 
-			if (counter == 0)
-			{
-				_running = false;
-				_jobArrivedEvent.Set();
-				_watchdog.UnregisterJobHandler(this);
-
-				if (_autoDispose)
+				// Stopped under the lock, so that a reference taken at the same time registers the handler again.
+				if (counter == 0)
 				{
-					ThreadPool.QueueUserWorkItem((state) => Dispose());
+					_running = false;
+					_jobArrivedEvent.Set();
+					_watchdog.UnregisterJobHandler(this);
+
+					if (_autoDispose)
+					{
+						ThreadPool.QueueUserWorkItem((state) => Dispose());
+					}
 				}
 			}
 		}

@@ -25,6 +25,7 @@ namespace Cynorix.InteractionManagement.Logging.LogQueue
 		private readonly Thread                        _workingThread;
 		private readonly AutoResetEvent                _logEntryAddedEvent;
 		private          bool                          _running;
+		private          bool                          _disposed;
 
 		#endregion
 
@@ -55,22 +56,32 @@ namespace Cynorix.InteractionManagement.Logging.LogQueue
 				throw new ArgumentNullException("logEntry");
 			}
 
-			if (!_running)
-			{
-				StartWorkingThread();
-			}
-
 			lock (_logEntriesQueueLock)
 			{
+				// An entry logged after Dispose is dropped: the working thread cannot be started again.
+				if (_disposed)
+				{
+					return;
+				}
+
+				if (!_running)
+				{
+					StartWorkingThread();
+				}
+
 				_logEntriesQueue.Enqueue(logEntry);
+				_logEntryAddedEvent.Set();
 			}
-			_logEntryAddedEvent.Set();
 		}
 
 		#endregion
 
 		public void Dispose()
 		{
+			lock (_logEntriesQueueLock)
+			{
+				_disposed = true;
+			}
 			StopWorkingThread();
 			_logEntryAddedEvent.Close();
 

@@ -49,11 +49,14 @@ namespace Cynorix.InteractionManagement.Interactors
 		{
 			var interactor = CheckAsyncResult(asyncResult);
 
-			var returnValue = interactor.EndXyz<CynorixList<Cynorix.Dtm.TypeInfo>>(WrappedObject.EndGetSupportedTypes);
-
-			interactor.Dispose();
-
-			return returnValue;
+			try
+			{
+				return interactor.EndXyz<CynorixList<Cynorix.Dtm.TypeInfo>>(WrappedObject.EndGetSupportedTypes);
+			}
+			finally
+			{
+				interactor.Dispose();
+			}
 		}
 		/// <summary>ReturnTypeName[DeviceIdentInfoList]</summary>
 		public CynorixList<Cynorix.Dtm.DeviceIdentInfo> GetDeviceIdentInfo(System.Guid dtmDeviceTypeId, BusCategory busCategory)

@@ -101,6 +101,15 @@ namespace Cynorix.InteractionManagement.Logging.ParameterInfos
                 binaryWriter.Write(paramData.Length);
                 binaryWriter.Write(paramData);
             }
+
+            // ...followed by the known types, which the deserializer needs as well
+            if (knownTypes != null)
+            {
+                foreach (Type knownType in knownTypes)
+                {
+                    binaryWriter.Write(knownType.AssemblyQualifiedName);
+                }
+            }
         }
 
         /// <summary>
@@ -118,8 +127,15 @@ namespace Cynorix.InteractionManagement.Logging.ParameterInfos
                 int paramPayloadLength = binaryReader.ReadInt32();
                 byte[] paramPayload = binaryReader.ReadBytes(paramPayloadLength);
 
-                // ...and create a DataContractSerializer for the type...
-                DataContractSerializer serializer = new DataContractSerializer(Type.GetType(assemblyQualifiedTypeName));
+                // the known types follow the payload up to the end of the stream
+                List<Type> knownTypes = new List<Type>();
+                while (stream.Position < stream.Length)
+                {
+                    knownTypes.Add(Type.GetType(binaryReader.ReadString(), true));
+                }
+
+                // ...and create a DataContractSerializer for the type and its known types...
+                DataContractSerializer serializer = new DataContractSerializer(Type.GetType(assemblyQualifiedTypeName, true), knownTypes);
 
                 // ...and read serialized payload
                 using (MemoryStream memoryStream = new MemoryStream(paramPayload))
