@@ -468,21 +468,21 @@ namespace Cynorix.InteractionManagement
             {
                 if (nonModal is IDtmUiFunctionModal)
                 {
-                    DtmUiFunctionDualModeInteractor originalDtmUiInteractor = new DtmUiFunctionDualModeInteractor();
-                    originalDtmUiInteractor.Initialize(nonModal, infrastructureService, null);
-                    return originalDtmUiInteractor;
+                    DtmUiFunctionDualModeInteractor dualModeInteractor = new DtmUiFunctionDualModeInteractor();
+                    dualModeInteractor.Initialize(nonModal, infrastructureService, null);
+                    return dualModeInteractor;
                 }
 
-                DtmUiFunctionNonModalInteractor originalNonModalDtmUiInteractor = new DtmUiFunctionNonModalInteractor();
-                originalNonModalDtmUiInteractor.Initialize(nonModal, infrastructureService, null);
-                return originalNonModalDtmUiInteractor;
+                DtmUiFunctionNonModalInteractor nonModalInteractor = new DtmUiFunctionNonModalInteractor();
+                nonModalInteractor.Initialize(nonModal, infrastructureService, null);
+                return nonModalInteractor;
             }
 
             if (dtmUiFunction is IDtmUiFunctionModal modal)
             {
-                DtmUiFunctionModalInteractor originalModalDtmUiInteractor = new DtmUiFunctionModalInteractor();
-                originalModalDtmUiInteractor.Initialize(modal, infrastructureService, null);
-                return originalModalDtmUiInteractor;
+                DtmUiFunctionModalInteractor modalInteractor = new DtmUiFunctionModalInteractor();
+                modalInteractor.Initialize(modal, infrastructureService, null);
+                return modalInteractor;
             }
 
             if (dtmUiFunction is IDtmUiControlFunction control)
@@ -500,9 +500,9 @@ namespace Cynorix.InteractionManagement
             }
 
             // Handle the case when we could not decide which type to use (e.g. IDtmUiFunctionMenu is given)
-            DtmUiFunctionInteractor originalDtmUiFunctionInteractor = new DtmUiFunctionInteractor();
-            originalDtmUiFunctionInteractor.Initialize(dtmUiFunction, infrastructureService, null);
-            return originalDtmUiFunctionInteractor;
+            DtmUiFunctionInteractor dtmUiFunctionInteractor = new DtmUiFunctionInteractor();
+            dtmUiFunctionInteractor.Initialize(dtmUiFunction, infrastructureService, null);
+            return dtmUiFunctionInteractor;
         }
 
         private IInvokeJobHandler CreateJobHandler()

@@ -5,9 +5,9 @@ namespace Cynorix.InteractionManagement
     /// </summary>
     internal class InteractionIdGenerator : IInteractionIdGenerator
     {
-        private uint _interactionIdGenerator;
+        private uint _nextInteractionId;
 
         /// <inheritdoc />
-        public uint GenerateInteractionId => _interactionIdGenerator++;
+        public uint GenerateInteractionId => _nextInteractionId++;
     }
 }

@@ -22,9 +22,9 @@ namespace Cynorix.InteractionManagement.Interactors
 			object asyncState
 			)
 		{
-            IAsyncCallInteractor iad = this.InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            IAsyncCallInteractor asyncCallInteractor = this.InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
 
-            iad.BeginXyzPa<Int32, CynorixList<FunctionArgument>>
+            asyncCallInteractor.BeginXyzPa<Int32, CynorixList<FunctionArgument>>
                 (WrappedObject.BeginExecute, 
                 functionId,
                 parameters,
@@ -32,7 +32,7 @@ namespace Cynorix.InteractionManagement.Interactors
                 callback,
                 asyncState);
 
-            return iad;	
+            return asyncCallInteractor;	
 		}
 
 		public void CancelExecute(IAsyncResult asyncResult)
@@ -42,11 +42,11 @@ namespace Cynorix.InteractionManagement.Interactors
 		
 		public FunctionResult EndExecute(IAsyncResult asyncResult)
 		{
-            IAsyncCallInteractor iad = CheckAsyncResult(asyncResult); 
+            IAsyncCallInteractor asyncCallInteractor = CheckAsyncResult(asyncResult); 
                  
-            FunctionResult returnValue = iad.EndXyz<FunctionResult>(WrappedObject.EndExecute);
+            FunctionResult returnValue = asyncCallInteractor.EndXyz<FunctionResult>(WrappedObject.EndExecute);
 
-            iad.Dispose();
+            asyncCallInteractor.Dispose();
 
             return returnValue;
 		}

@@ -52,9 +52,9 @@ namespace Cynorix.InteractionManagement.Interactors
 		public FunctionResult EndClose(System.IAsyncResult asyncResult)
 		{
             IAsyncCallInteractor asyncCallInteractor = CheckAsyncResult(asyncResult);
-            FunctionResult funtcionResult = asyncCallInteractor.EndXyz(WrappedObject.EndClose);
+            FunctionResult functionResult = asyncCallInteractor.EndXyz(WrappedObject.EndClose);
             asyncCallInteractor.Dispose();
-            return funtcionResult;
+            return functionResult;
         }
 
 		public object CreateControl()

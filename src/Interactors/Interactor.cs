@@ -68,13 +68,13 @@ namespace Cynorix.InteractionManagement.Interactors
                 throw new ArgumentNullException("asyncResult");
             }
 
-            var castTo = asyncResult as IAsyncCallInteractor;
-            if (castTo == null)
+            var asyncCallInteractor = asyncResult as IAsyncCallInteractor;
+            if (asyncCallInteractor == null)
             {
                 throw new ArgumentException(InteractionManagerResource.ArgumentExceptionProvidedIAsyncResultIsWrongType);
             }
 
-            return castTo;
+            return asyncCallInteractor;
         }
 
 		private T _wrappedObject;

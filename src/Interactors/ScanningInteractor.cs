@@ -21,16 +21,16 @@ namespace Cynorix.InteractionManagement.Interactors
             AsyncCallback callback,
 			object asyncState)
 		{
-            IAsyncCallInteractor iad = InfrastructureService.CreateAsyncCallInteractor<CynorixList<DeviceScanInfo>>(this, progress, callback, asyncState);
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor<CynorixList<DeviceScanInfo>>(this, progress, callback, asyncState);
 
-            iad.BeginXyzPga<ScanRequest, CynorixList<DeviceScanInfo>>
+            asyncCallInteractor.BeginXyzPga<ScanRequest, CynorixList<DeviceScanInfo>>
                 (WrappedObject.BeginScanRequest,
                 request,
                 progress,
                 callback,
                 asyncState);
 
-			return iad;	
+			return asyncCallInteractor;	
 		}
 
         public void CancelScanRequest(IAsyncResult asyncResult)
@@ -40,11 +40,11 @@ namespace Cynorix.InteractionManagement.Interactors
 
         public CynorixList<DeviceScanInfo> EndScanRequest(IAsyncResult asyncResult)
         {
-            IAsyncCallInteractor iad = CheckAsyncResult(asyncResult);
+            IAsyncCallInteractor asyncCallInteractor = CheckAsyncResult(asyncResult);
 
-            var returnValue = iad.EndXyz<CynorixList<DeviceScanInfo>>(WrappedObject.EndScanRequest);
+            var returnValue = asyncCallInteractor.EndXyz<CynorixList<DeviceScanInfo>>(WrappedObject.EndScanRequest);
 			
-            iad.Dispose();
+            asyncCallInteractor.Dispose();
 
             return returnValue;
         }

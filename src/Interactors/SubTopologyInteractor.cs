@@ -22,9 +22,9 @@ namespace Cynorix.InteractionManagement.Interactors
 			AsyncCallback callback,
 			object asyncState)
 		{
-            IAsyncCallInteractor iad = this.InfrastructureService.CreateAsyncCallInteractor(this, null, callback, asyncState);
+            IAsyncCallInteractor asyncCallInteractor = this.InfrastructureService.CreateAsyncCallInteractor(this, null, callback, asyncState);
 
-            iad.BeginXyzA<TypeInfo, Guid, Guid>
+            asyncCallInteractor.BeginXyzA<TypeInfo, Guid, Guid>
                 (WrappedObject.BeginValidateAddChild,
                 typeInfo,
                 dtmSystemTag,
@@ -32,16 +32,16 @@ namespace Cynorix.InteractionManagement.Interactors
                 callback,
                 asyncState);
 
-            return iad;	
+            return asyncCallInteractor;	
 		}
 		
         public Boolean EndValidateAddChild(IAsyncResult asyncResult)
         {
-            IAsyncCallInteractor iad = CheckAsyncResult(asyncResult);
+            IAsyncCallInteractor asyncCallInteractor = CheckAsyncResult(asyncResult);
 
-            Boolean returnValue = iad.EndXyz<Boolean>(WrappedObject.EndValidateAddChild);
+            Boolean returnValue = asyncCallInteractor.EndXyz<Boolean>(WrappedObject.EndValidateAddChild);
 
-            iad.Dispose();
+            asyncCallInteractor.Dispose();
 
             return returnValue;
         }
@@ -52,24 +52,24 @@ namespace Cynorix.InteractionManagement.Interactors
 			AsyncCallback callback,
 			object asyncState)
 		{
-            IAsyncCallInteractor iad = this.InfrastructureService.CreateAsyncCallInteractor(this, null, callback, asyncState);
+            IAsyncCallInteractor asyncCallInteractor = this.InfrastructureService.CreateAsyncCallInteractor(this, null, callback, asyncState);
 
-			iad.BeginXyzA<Guid, Guid>
+			asyncCallInteractor.BeginXyzA<Guid, Guid>
                 (WrappedObject.BeginValidateRepositionChild,
                 dtmSystemTag,
                 dtmSystemTagOfPredecessor,
                 callback,
                 asyncState);
 
-            return iad;	
+            return asyncCallInteractor;	
 		}
         public Boolean EndValidateRepositionChild(IAsyncResult asyncResult)
         {
-            IAsyncCallInteractor iad = CheckAsyncResult(asyncResult);
+            IAsyncCallInteractor asyncCallInteractor = CheckAsyncResult(asyncResult);
 
-            Boolean returnValue = iad.EndXyz<Boolean>(WrappedObject.EndValidateRepositionChild);
+            Boolean returnValue = asyncCallInteractor.EndXyz<Boolean>(WrappedObject.EndValidateRepositionChild);
 
-            iad.Dispose();
+            asyncCallInteractor.Dispose();
 
             return returnValue;
         }
@@ -81,9 +81,9 @@ namespace Cynorix.InteractionManagement.Interactors
 			AsyncCallback callback,
 			object asyncState)
 		{
-            IAsyncCallInteractor iad = this.InfrastructureService.CreateAsyncCallInteractor(this, null, callback, asyncState);
+            IAsyncCallInteractor asyncCallInteractor = this.InfrastructureService.CreateAsyncCallInteractor(this, null, callback, asyncState);
 
-            iad.BeginXyzA<TypeInfo, Guid, Guid>
+            asyncCallInteractor.BeginXyzA<TypeInfo, Guid, Guid>
                 (WrappedObject.BeginChildAdded,
                 typeInfo,
                 dtmSystemTag,
@@ -91,16 +91,16 @@ namespace Cynorix.InteractionManagement.Interactors
                 callback,
                 asyncState);
 
-            return iad;	
+            return asyncCallInteractor;	
 		}
 
         public void EndChildAdded(IAsyncResult asyncResult)
         {
-            IAsyncCallInteractor iad = CheckAsyncResult(asyncResult);
+            IAsyncCallInteractor asyncCallInteractor = CheckAsyncResult(asyncResult);
 
-            iad.EndXyz(WrappedObject.EndChildAdded);
+            asyncCallInteractor.EndXyz(WrappedObject.EndChildAdded);
 
-            iad.Dispose();
+            asyncCallInteractor.Dispose();
         }
         
 		public IAsyncResult BeginChildRepositioned
@@ -109,25 +109,25 @@ namespace Cynorix.InteractionManagement.Interactors
 			AsyncCallback callback,
 			object asyncState)
 		{
-            IAsyncCallInteractor iad = this.InfrastructureService.CreateAsyncCallInteractor(this, null, callback, asyncState);
+            IAsyncCallInteractor asyncCallInteractor = this.InfrastructureService.CreateAsyncCallInteractor(this, null, callback, asyncState);
 
-            iad.BeginXyzA<Guid, Guid>
+            asyncCallInteractor.BeginXyzA<Guid, Guid>
                 (WrappedObject.BeginChildRepositioned,
                 dtmSystemTag,
                 dtmSystemTagOfPredecessor,
                 callback,
                 asyncState);
 
-            return iad;	
+            return asyncCallInteractor;	
 		}
 
         public void EndChildRepositioned(IAsyncResult asyncResult)
         {
-            IAsyncCallInteractor iad = CheckAsyncResult(asyncResult);
+            IAsyncCallInteractor asyncCallInteractor = CheckAsyncResult(asyncResult);
 
-            iad.EndXyz(WrappedObject.EndChildRepositioned);
+            asyncCallInteractor.EndXyz(WrappedObject.EndChildRepositioned);
 
-            iad.Dispose();
+            asyncCallInteractor.Dispose();
         }
 
 		public IAsyncResult BeginValidateRemoveChild
@@ -135,24 +135,24 @@ namespace Cynorix.InteractionManagement.Interactors
 			AsyncCallback callback,
 			object asyncState)
 		{
-            IAsyncCallInteractor iad = this.InfrastructureService.CreateAsyncCallInteractor(this, null, callback, asyncState);
+            IAsyncCallInteractor asyncCallInteractor = this.InfrastructureService.CreateAsyncCallInteractor(this, null, callback, asyncState);
 
-            iad.BeginXyzA<Guid>
+            asyncCallInteractor.BeginXyzA<Guid>
                 (WrappedObject.BeginValidateRemoveChild,
                 dtmSystemTag,
                 callback,
                 asyncState);
 
-            return iad;	
+            return asyncCallInteractor;	
 		}
 
         public Boolean EndValidateRemoveChild(IAsyncResult asyncResult)
         {
-            IAsyncCallInteractor iad = CheckAsyncResult(asyncResult);
+            IAsyncCallInteractor asyncCallInteractor = CheckAsyncResult(asyncResult);
 
-            Boolean returnValue = iad.EndXyz<Boolean>(WrappedObject.EndValidateRemoveChild);
+            Boolean returnValue = asyncCallInteractor.EndXyz<Boolean>(WrappedObject.EndValidateRemoveChild);
 
-            iad.Dispose();
+            asyncCallInteractor.Dispose();
 
             return returnValue;
         }   
@@ -162,24 +162,24 @@ namespace Cynorix.InteractionManagement.Interactors
 			AsyncCallback callback,
 			object asyncState)
 		{
-            IAsyncCallInteractor iad = this.InfrastructureService.CreateAsyncCallInteractor(this, null, callback, asyncState);
+            IAsyncCallInteractor asyncCallInteractor = this.InfrastructureService.CreateAsyncCallInteractor(this, null, callback, asyncState);
 
-            iad.BeginXyzA<Guid>
+            asyncCallInteractor.BeginXyzA<Guid>
                 (WrappedObject.BeginChildRemoved,
                 dtmSystemTag,
                 callback,
                 asyncState);
 
-            return iad;	
+            return asyncCallInteractor;	
 		}
 		
         public void EndChildRemoved(IAsyncResult asyncResult)
         {
-            IAsyncCallInteractor iad = CheckAsyncResult(asyncResult);
+            IAsyncCallInteractor asyncCallInteractor = CheckAsyncResult(asyncResult);
 
-            iad.EndXyz(WrappedObject.EndChildRemoved);
+            asyncCallInteractor.EndXyz(WrappedObject.EndChildRemoved);
 
-            iad.Dispose();
+            asyncCallInteractor.Dispose();
         }
         
 		public IAsyncResult BeginSetChildrenAddresses
@@ -189,9 +189,9 @@ namespace Cynorix.InteractionManagement.Interactors
 			AsyncCallback callback,
 			object asyncState)
 		{
-            IAsyncCallInteractor iad = this.InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            IAsyncCallInteractor asyncCallInteractor = this.InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
 
-            iad.BeginXyzPa<CynorixList<DeviceAddressInfo>, SetDeviceAddressMethod>
+            asyncCallInteractor.BeginXyzPa<CynorixList<DeviceAddressInfo>, SetDeviceAddressMethod>
                 (WrappedObject.BeginSetChildrenAddresses,
                 addressList,
                 setAddressMode,
@@ -199,16 +199,16 @@ namespace Cynorix.InteractionManagement.Interactors
                 callback,
                 asyncState);
 
-			return iad;
+			return asyncCallInteractor;
 		}
 
         public CynorixList<DeviceAddressInfo> EndSetChildrenAddresses(IAsyncResult asyncResult)
         {
-            IAsyncCallInteractor iad = CheckAsyncResult(asyncResult); 
+            IAsyncCallInteractor asyncCallInteractor = CheckAsyncResult(asyncResult); 
                  
-            var returnValue = iad.EndXyz<CynorixList<DeviceAddressInfo>>(WrappedObject.EndSetChildrenAddresses);
+            var returnValue = asyncCallInteractor.EndXyz<CynorixList<DeviceAddressInfo>>(WrappedObject.EndSetChildrenAddresses);
 
-            iad.Dispose();
+            asyncCallInteractor.Dispose();
 
             return returnValue;
         }

@@ -20,9 +20,9 @@ namespace Cynorix.InteractionManagement.Interactors
 			AsyncCallback callback,
 			object asyncState)
 		{
-            IAsyncCallInteractor iad = this.InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            IAsyncCallInteractor asyncCallInteractor = this.InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
 
-            iad.BeginXyzPsa<SubscribeRequest>
+            asyncCallInteractor.BeginXyzPsa<SubscribeRequest>
                 (WrappedObject.BeginSubscriptionInitialization,
                 request,
                 progress,
@@ -30,16 +30,16 @@ namespace Cynorix.InteractionManagement.Interactors
                 callback,
                 asyncState);
 
-			return iad;	
+			return asyncCallInteractor;	
 		}
 
         public SubscribeResponse EndSubscriptionInitialization(IAsyncResult asyncResult)
         {
-            IAsyncCallInteractor iad = CheckAsyncResult(asyncResult); 
+            IAsyncCallInteractor asyncCallInteractor = CheckAsyncResult(asyncResult); 
                  
-            SubscribeResponse returnValue = iad.EndXyz<SubscribeResponse>(WrappedObject.EndSubscriptionInitialization);
+            SubscribeResponse returnValue = asyncCallInteractor.EndXyz<SubscribeResponse>(WrappedObject.EndSubscriptionInitialization);
 
-            iad.Dispose();
+            asyncCallInteractor.Dispose();
 
             return returnValue;
         }
@@ -50,25 +50,25 @@ namespace Cynorix.InteractionManagement.Interactors
 			AsyncCallback callback,
 			object asyncState)
 		{
-            IAsyncCallInteractor iad = this.InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            IAsyncCallInteractor asyncCallInteractor = this.InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
 
-            iad.BeginXyzPa<UnsubscribeRequest>
+            asyncCallInteractor.BeginXyzPa<UnsubscribeRequest>
                 (WrappedObject.BeginSubscriptionTermination,
                 request,
                 progress,
                 callback,
                 asyncState);
 
-			return iad;	
+			return asyncCallInteractor;	
 		}
 
         public UnsubscribeResponse EndSubscriptionTermination(IAsyncResult asyncResult)
         {
-            IAsyncCallInteractor iad = CheckAsyncResult(asyncResult); 
+            IAsyncCallInteractor asyncCallInteractor = CheckAsyncResult(asyncResult); 
                  
-            UnsubscribeResponse returnValue = iad.EndXyz<UnsubscribeResponse>(WrappedObject.EndSubscriptionTermination);
+            UnsubscribeResponse returnValue = asyncCallInteractor.EndXyz<UnsubscribeResponse>(WrappedObject.EndSubscriptionTermination);
 
-            iad.Dispose();
+            asyncCallInteractor.Dispose();
 
             return returnValue;
         }

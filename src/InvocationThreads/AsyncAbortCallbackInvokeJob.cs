@@ -5,18 +5,18 @@ namespace Cynorix.InteractionManagement.InvocationThreads
 {
 	internal class AsyncAbortCallbackInvokeJob : IInvokeJob
 	{
-		readonly IAbortCallbackInteractor _asyncCallInteractor;
+		readonly IAbortCallbackInteractor _abortCallbackInteractor;
 		readonly AbortMessage _abortMessage;
 
-		public AsyncAbortCallbackInvokeJob(IAbortCallbackInteractor asyncCallInteractor, AbortMessage abortMessage)
+		public AsyncAbortCallbackInvokeJob(IAbortCallbackInteractor abortCallbackInteractor, AbortMessage abortMessage)
 		{
-			_asyncCallInteractor = asyncCallInteractor;
+			_abortCallbackInteractor = abortCallbackInteractor;
 			_abortMessage = abortMessage;
 		}
 
 		public void DoExecute()
 		{
-			_asyncCallInteractor.SignalAsyncAbort(_abortMessage);
+			_abortCallbackInteractor.SignalAsyncAbort(_abortMessage);
 		}
 	}
 }

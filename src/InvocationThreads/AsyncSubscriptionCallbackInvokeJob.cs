@@ -8,10 +8,10 @@ namespace Cynorix.InteractionManagement.InvocationThreads
 		readonly ISubscriptionCallbackInteractor _subscriptionCallbackInteractor;
 		readonly TransactionResponse _transactionInfo;
 
-		public AsyncSubscriptionCallbackInvokeJob(ISubscriptionCallbackInteractor subscriptionCallbackInteractor, TransactionResponse transcationInfo)
+		public AsyncSubscriptionCallbackInvokeJob(ISubscriptionCallbackInteractor subscriptionCallbackInteractor, TransactionResponse transactionInfo)
 		{
 			_subscriptionCallbackInteractor = subscriptionCallbackInteractor;
-			_transactionInfo = transcationInfo;
+			_transactionInfo = transactionInfo;
 		}
 
 		public void DoExecute()

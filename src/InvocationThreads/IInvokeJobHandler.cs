@@ -19,7 +19,7 @@ namespace Cynorix.InteractionManagement.InvocationThreads
 
 		void AddAsyncAbortJob(IAbortCallbackInteractor abortCallbackInteractor, Communication.AbortMessage abortMessage);
 
-		void AddAsyncSubscriptionJob(ISubscriptionCallbackInteractor subscriptionCallbackInteractor, Communication.TransactionResponse transcationInfo);
+		void AddAsyncSubscriptionJob(ISubscriptionCallbackInteractor subscriptionCallbackInteractor, Communication.TransactionResponse transactionInfo);
 
 		/// <summary>
 		/// Releases one loaded object; the last one stops the invoke job thread.

@@ -129,12 +129,12 @@ namespace Cynorix.InteractionManagement.InvocationThreads
 		/// Queues a job for an async subscription callback
 		/// </summary>
 		/// <param name="subscriptionCallbackInteractor"></param>
-		/// <param name="transcationInfo"></param>
-		public void AddAsyncSubscriptionJob(ISubscriptionCallbackInteractor subscriptionCallbackInteractor, Communication.TransactionResponse transcationInfo)
+		/// <param name="transactionInfo"></param>
+		public void AddAsyncSubscriptionJob(ISubscriptionCallbackInteractor subscriptionCallbackInteractor, Communication.TransactionResponse transactionInfo)
 		{
 			lock (_jobQueue)
 			{
-				var job = new AsyncSubscriptionCallbackInvokeJob(subscriptionCallbackInteractor, transcationInfo);
+				var job = new AsyncSubscriptionCallbackInvokeJob(subscriptionCallbackInteractor, transactionInfo);
 				_jobQueue.Enqueue(job);
 			}
 			StartHandleJobs();
@@ -260,7 +260,7 @@ namespace Cynorix.InteractionManagement.InvocationThreads
 			while (_running)
 			{
 				IInvokeJob invokeJob = null;
-				bool cleanDown = false;
+				bool queueIsEmpty = false;
 
 				lock (_jobQueue)
 				{
@@ -272,7 +272,7 @@ namespace Cynorix.InteractionManagement.InvocationThreads
 					if (_jobQueue.Count == 0)
 					{
 						_jobArrivedEvent.Reset();
-						cleanDown = true;
+						queueIsEmpty = true;
 					}
 				}
 
@@ -285,7 +285,7 @@ namespace Cynorix.InteractionManagement.InvocationThreads
 					invokeJob = null;
 				}
 
-				if (_running && cleanDown)
+				if (_running && queueIsEmpty)
 				{
 					if (!_jobArrivedEvent.WaitOne(JobArriveTimeOut, false))
 					{

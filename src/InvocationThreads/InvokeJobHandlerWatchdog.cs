@@ -95,7 +95,7 @@ namespace Cynorix.InteractionManagement.InvocationThreads
 				{
 					if (jobHandler.IsWorkerThreadBlocked)
 					{
-						BreakPotentialDeaklock(jobHandler);
+						BreakPotentialDeadlock(jobHandler);
 					}
 				}
 
@@ -106,7 +106,7 @@ namespace Cynorix.InteractionManagement.InvocationThreads
 			}
 		}
 
-		void BreakPotentialDeaklock(InvokeJobHandler jobHandler)
+		void BreakPotentialDeadlock(InvokeJobHandler jobHandler)
 		{
 			var job = jobHandler.DequeueJob();
 			if(job != null)

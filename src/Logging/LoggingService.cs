@@ -57,15 +57,15 @@ namespace Cynorix.InteractionManagement.Logging
 			if(_logLevel == LogLevel.Disabled)
 				return;
 
-			var loggingObject = new LoadDtmLogEntry
+			var logEntry = new LoadDtmLogEntry
 			                    	{
 			                    		AssemblyName = assemblyName,
 										ClassName = className,
 			                    		InteractorId = interactorId,
 										Level = _logLevel
 			                    	};
-			loggingObject.InitializeContext();
-			_loggingQueue.AddEntryToQueue(loggingObject);
+			logEntry.InitializeContext();
+			_loggingQueue.AddEntryToQueue(logEntry);
 		}
 
 		public void LogLoadDtmInformation(uint interactorId, String assemblyName, String className)
@@ -73,15 +73,15 @@ namespace Cynorix.InteractionManagement.Logging
 			if (_logLevel == LogLevel.Disabled)
 				return;
 
-			var loggingObject = new LoadDtmInformationLogEntry
+			var logEntry = new LoadDtmInformationLogEntry
 			                    	{
 			                    		AssemblyName = assemblyName,
 										ClassName = className,
 			                    		InteractorId = interactorId,
 										Level = _logLevel
 			                    	};
-			loggingObject.InitializeContext();
-			_loggingQueue.AddEntryToQueue(loggingObject);
+			logEntry.InitializeContext();
+			_loggingQueue.AddEntryToQueue(logEntry);
 		}
 
 		public void LogLoadDtmUi(uint interactorId, String assemblyName, String className)
@@ -89,15 +89,15 @@ namespace Cynorix.InteractionManagement.Logging
 			if (_logLevel == LogLevel.Disabled)
 				return;
 
-			var loggingObject = new LoadDtmUiLogEntry
+			var logEntry = new LoadDtmUiLogEntry
 			                    {
 			                    	AssemblyName = assemblyName,
 									ClassName = className,
 			                    	InteractorId = interactorId,
 									Level = _logLevel
 			                    };
-			loggingObject.InitializeContext();
-			_loggingQueue.AddEntryToQueue(loggingObject);
+			logEntry.InitializeContext();
+			_loggingQueue.AddEntryToQueue(logEntry);
 		}
 
 		public void LogLoadStaticFunction(uint interactorId, String assemblyName, String className)
@@ -105,15 +105,15 @@ namespace Cynorix.InteractionManagement.Logging
 			if (_logLevel == LogLevel.Disabled)
 				return;
 
-			var loggingObject = new LoadStaticFunctionLogEntry
+			var logEntry = new LoadStaticFunctionLogEntry
 			                    {
 			                    	AssemblyName = assemblyName,
 									ClassName = className,
 			                    	InteractorId = interactorId,
 									Level = _logLevel
 			                    };
-			loggingObject.InitializeContext();
-			_loggingQueue.AddEntryToQueue(loggingObject);
+			logEntry.InitializeContext();
+			_loggingQueue.AddEntryToQueue(logEntry);
 		}
 
 		public Loggers.IMethodLogger GetMethodLogger(InvokeInteractorBase invokeInteractor)

@@ -7,6 +7,6 @@ namespace Cynorix.InteractionManagement.Interactors.MethodInteractors
     /// </summary>
     internal interface ISubscriptionCallbackInteractor
     {
-        void SignalAsyncSubscription(TransactionResponse transcationInfo);
+        void SignalAsyncSubscription(TransactionResponse transactionInfo);
     }
 }

@@ -17,23 +17,23 @@ namespace Cynorix.InteractionManagement.Interactors.MethodInteractors
             _subscriptionCallback = subscriptionCallback;
         }
 
-        public void SignalAsyncSubscription(TransactionResponse transcationInfo)
+        public void SignalAsyncSubscription(TransactionResponse transactionInfo)
         {
             IAsyncMethodLogger asyncLogger = GetAsyncMethodLogger();
             IMethodEnder methodLogEnder = null;
             if (asyncLogger != null)
             {
-                methodLogEnder = asyncLogger.BeginMethod(AsyncLogEntryType.Subscribe, string.Empty, transcationInfo);
+                methodLogEnder = asyncLogger.BeginMethod(AsyncLogEntryType.Subscribe, string.Empty, transactionInfo);
             }
 
-            _subscriptionCallback?.Invoke(transcationInfo);
+            _subscriptionCallback?.Invoke(transactionInfo);
 
             methodLogEnder?.EndMethod();
         }
 
-        internal void SubscriptionCallback(TransactionResponse transcationInfo)
+        internal void SubscriptionCallback(TransactionResponse transactionInfo)
         {
-            _infrastructureService.InvokeJobHandler.AddAsyncSubscriptionJob(this, transcationInfo);
+            _infrastructureService.InvokeJobHandler.AddAsyncSubscriptionJob(this, transactionInfo);
         }
     }
 }

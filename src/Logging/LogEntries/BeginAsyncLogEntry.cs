@@ -12,7 +12,7 @@ namespace Cynorix.InteractionManagement.Logging.LogEntries
         /// <summary>
         /// holds the asynchronous entry id
         /// </summary>
-        private static uint _asyncEntryId = 0;
+        private static uint _lastAsyncEntryId = 0;
         /// <summary>
         /// ensures it is thread save
         /// </summary>
@@ -32,8 +32,8 @@ namespace Cynorix.InteractionManagement.Logging.LogEntries
         {
             lock (AsyncLogEntrySyncRoot)
             {
-                _asyncEntryId++;
-                AsyncEntryId = _asyncEntryId;
+                _lastAsyncEntryId++;
+                AsyncEntryId = _lastAsyncEntryId;
             }
         }
 

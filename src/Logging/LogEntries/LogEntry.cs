@@ -9,8 +9,8 @@ namespace Cynorix.InteractionManagement.Logging.LogEntries
 		{
 			lock (SyncRoot)
 			{
-				_entryId++;
-				EntryId = _entryId;
+				_lastEntryId++;
+				EntryId = _lastEntryId;
 			}
 		}
 
@@ -66,7 +66,7 @@ namespace Cynorix.InteractionManagement.Logging.LogEntries
 				ApplicationDomainId == other.ApplicationDomainId;
 		}
 
-		private static uint _entryId;
+		private static uint _lastEntryId;
 		protected static readonly object SyncRoot = new object();
 	}
 }

@@ -140,9 +140,9 @@ namespace Cynorix.InteractionManagement.Logging.LogQueue
 		{
 			Stack<int> logSinksToBeRemoved = null;
 
-			for (Int32 logSinkCounter = 0; logSinkCounter < _logSinks.Count; logSinkCounter++)
+			for (Int32 logSinkIndex = 0; logSinkIndex < _logSinks.Count; logSinkIndex++)
 			{
-				ILogSink logSink = _logSinks[logSinkCounter];
+				ILogSink logSink = _logSinks[logSinkIndex];
 				try
 				{
 					logSink.Log(logEntries);
@@ -156,7 +156,7 @@ namespace Cynorix.InteractionManagement.Logging.LogQueue
 					if (logSinksToBeRemoved == null)
 						logSinksToBeRemoved = new Stack<int>();
 
-					logSinksToBeRemoved.Push(logSinkCounter);
+					logSinksToBeRemoved.Push(logSinkIndex);
 				}
 			}
 

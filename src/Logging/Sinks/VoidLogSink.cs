@@ -6,7 +6,7 @@ namespace Cynorix.InteractionManagement.Logging.Sinks
 {
 	internal class VoidLogSink : ILogSink
 	{
-		public void Initialize(string interactionManagerUserName) { }
+		public void Initialize(string configuration) { }
 		public void Log(IEnumerable<LogEntry> logEntries) { }
 		public void Dispose() { }
 	}
