@@ -1,4 +1,3 @@
-using System;
 using Cynorix.Frame.Ui;
 using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 
@@ -21,7 +20,7 @@ namespace Cynorix.InteractionManagement.Interactors
         public void Dispose()
         {
             InfrastructureService.CreateSynchronousCallInteractor(
-                this).MethodCall(((IDisposable)WrappedObject).Dispose);
+                this).MethodCall(WrappedObject.Dispose);
         }
 
         #endregion

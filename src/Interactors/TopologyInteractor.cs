@@ -115,7 +115,7 @@ namespace Cynorix.InteractionManagement.Interactors
 		{
 			var interactor = InfrastructureService.CreateAsyncCallInteractor(
 				this,
-				(ProgressCallback)null,
+				null,
 				callback,
 				asyncState);
 
@@ -154,7 +154,7 @@ namespace Cynorix.InteractionManagement.Interactors
 		{
 			var interactor = InfrastructureService.CreateAsyncCallInteractor(
 				this,
-				(ProgressCallback)null,
+				null,
 				callback,
 				asyncState);
 
@@ -189,7 +189,7 @@ namespace Cynorix.InteractionManagement.Interactors
 		{
 			var interactor = InfrastructureService.CreateAsyncCallInteractor(
 				this,
-				(ProgressCallback)null,
+				null,
 				callback,
 				asyncState);
 
@@ -226,7 +226,7 @@ namespace Cynorix.InteractionManagement.Interactors
 		{
 			var interactor = InfrastructureService.CreateAsyncCallInteractor(
 				this,
-				(ProgressCallback)null,
+				null,
 				callback,
 				asyncState);
 
@@ -264,7 +264,7 @@ namespace Cynorix.InteractionManagement.Interactors
 		{
 			var interactor = InfrastructureService.CreateAsyncCallInteractor(
 				this,
-				(ProgressCallback)null,
+				null,
 				callback,
 				asyncState);
 

@@ -24,7 +24,7 @@ namespace Cynorix.InteractionManagement.InvocationThreads
 		bool _isWaitingInLastCheck;
 		long _lastWaitingTick;
 		const int JobArriveTimeOut = 5000;
-		const long TicksPerMillisecond = 10000;
+		const long TicksPerMillisecond = TimeSpan.TicksPerMillisecond;
 		const long ThreadBlockedThresholdMs = 250;
 		const long ThreadBlockedThresholdTicks = ThreadBlockedThresholdMs * TicksPerMillisecond;
  

@@ -103,8 +103,7 @@ namespace Cynorix.InteractionManagement.Utilities
 
 			for (int index = 0; index < objectsCount; index++)
 			{
-				object cloned = CloneCynorixDatatypeObject(objects[index]);
-				clonedObjects[index] = cloned;
+				clonedObjects[index] = CloneCynorixDatatypeObject(objects[index]);
 			}
 
 			return clonedObjects;

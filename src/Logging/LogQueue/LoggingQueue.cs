@@ -11,14 +11,14 @@ using Cynorix.InteractionManagement.Logging.Sinks;
 namespace Cynorix.InteractionManagement.Logging.LogQueue
 {
 	/// <summary>
-	/// This class has a internal queue, in this object you can put objects what implements the ILogQueueObject interface. 
+	/// This class has a internal queue, in this object you can put log entries. 
 	/// A thread will empty this queue and pass all stored objects to the log sinks.
 	/// </summary>
 	internal class LoggingQueue : ILoggingQueue
 	{
 		#region members
 
-		private const    int                            ThreadEndMilliSecondsTimeOut = -1;
+		private const    int                            ThreadEndMilliSecondsTimeOut = Timeout.Infinite;
 		private readonly IList<ILogSink>         _logSinks;
 		private readonly Queue<LogEntry> _logEntriesQueue;
 		private readonly Object                        _logEntriesQueueLock;

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -68,7 +67,7 @@ namespace Cynorix.InteractionManagement.Logging.Loggers
         /// <returns>List of parameter info objects</returns>
         protected static ReadOnlyCollection<IParameterInfo> GetParameterInfos(object[] parameters)
         {
-            return parameters.Select(new Func<object, IParameterInfo>(ParameterInfoFactory.Create)).ToList().AsReadOnly();
+            return parameters.Select(ParameterInfoFactory.Create).ToList().AsReadOnly();
         }
 
         /// <summary>
