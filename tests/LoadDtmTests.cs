@@ -59,7 +59,7 @@ namespace Cynorix.InteractionManagement.Tests
         }
 
         /// <summary>
-        /// LoadDtm first probes an empty root below the common program files folder (job 9, Windows only), so a relative path
+        /// LoadDtm first probes an empty root below the common program files folder (on Windows only), so a relative path
         /// with no root is met only in a log sink's assembly info.
         /// </summary>
         [Fact]
